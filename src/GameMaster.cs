@@ -208,11 +208,11 @@ public class GameMaster : MonoBehaviour {
 			// The countdown only runs in the gameplay state, so pause and mission panels stop it.
 			TimeLeft -= Time.deltaTime;
 			
-			// For 125.4 seconds left this gives 02 minutes and 05 seconds; the format rounds
-			// seconds, so 59.6 shows as 60.
+			// For 125.4 seconds left this gives 02 minutes and 05 seconds; seconds are floored
+			// too, so 59.6 shows as 59, not 60.
 			float minutes = Mathf.Floor(TimeLeft / 60);
 			
-			float seconds = TimeLeft % 60;
+			float seconds = Mathf.Floor(TimeLeft % 60);
 			
 			TimerTex.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 
