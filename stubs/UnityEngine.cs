@@ -59,6 +59,8 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
+
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T component = new T { name = name, gameObject = this };
