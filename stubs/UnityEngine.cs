@@ -297,6 +297,21 @@ namespace UnityEngine {
 			}
 			Application.loadedLevel = index;
 			Scenes[index].build ();
+			Begin ();
+		}
+
+		/// <summary>
+		/// Starts the scripts that have not started yet. It runs when a scene is built too, since
+		/// in the engine no tap reaches a script before its Start.
+		/// </summary>
+		static void Begin()
+		{
+			foreach (MonoBehaviour b in Live()) {
+				if (!b.started) {
+					b.started = true;
+					Call (b, "Start");
+				}
+			}
 		}
 
 		/// <summary>
@@ -306,12 +321,7 @@ namespace UnityEngine {
 		{
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in Live()) {
-				if (!b.started) {
-					b.started = true;
-					Call (b, "Start");
-				}
-			}
+			Begin ();
 			foreach (MonoBehaviour b in Live()) {
 				if (b.started) {
 					Call (b, "Update");
