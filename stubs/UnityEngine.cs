@@ -27,11 +27,7 @@ namespace UnityEngine {
 		/// </summary>
 		public static void Destroy(Object obj, float t) { obj.destroyAt = Math.Min(obj.destroyAt, Time.time + t); }
 
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject owner = target as GameObject ?? ((Component)target).gameObject;
-			owner.kept = true;
-		}
+		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).kept = true; }
 	}
 
 	public class GameObject : Object {
@@ -93,8 +89,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 
 		public Transform transform { get { return gameObject.transform; } }
-
-		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 	}
 
 	public class Behaviour : Component {
