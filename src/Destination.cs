@@ -56,6 +56,10 @@ public class Destination : MonoBehaviour {
 	/// </summary>
 	IEnumerator Complet()
 	{
+		// An empty PanelName stops the countdown at once, so the wait below can't run the timer out;
+		// the panels stay as they are until the complete panel is set.
+		Master.GetComponent<GameMaster> ().PanelName = "";
+
 		AdmobAd.Instance().LoadInterstitialAd(true);
 
 		AdmobAd.Instance().ShowInterstitialAd();

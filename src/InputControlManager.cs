@@ -30,11 +30,13 @@ public class InputControlManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Turns tilt on but leaves the steering wheel flag as it was.
+	/// Turns tilt on and the steering wheel off.
 	/// </summary>
 	public void TitltControl()
 	{
 		CarController.useAccelerometerForSteer = true;
+		
+		CarController.steeringWheelControl = false;
 	}
 	
 	// Update is called once per frame

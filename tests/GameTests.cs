@@ -209,7 +209,8 @@ public class GameTests {
 	[Fact]
 	public void GoalCompletesTheLevelForThePlayerOnlyAndUnlocksTheNext()
 	{
-		Play (3);
+		// Less time left than the finish takes: the timer must stop at the goal.
+		Play (3).TimeLeft = 5;
 		Program.Run ("enter Destination Destination");
 		Program.Wait (1.1f);
 		Assert.False (Active ("FinishCamera"));
@@ -241,7 +242,7 @@ public class GameTests {
 		Program.Run ("click GameMaster Steering");
 		Assert.Equal ((false, true), (car.useAccelerometerForSteer, car.steeringWheelControl));
 		Program.Run ("click GameMaster TitltControl");
-		Assert.Equal ((true, true), (car.useAccelerometerForSteer, car.steeringWheelControl));
+		Assert.Equal ((true, false), (car.useAccelerometerForSteer, car.steeringWheelControl));
 		Program.Run ("click GameMaster MobileInput");
 		Assert.Equal ((false, false), (car.useAccelerometerForSteer, car.steeringWheelControl));
 	}
