@@ -40,7 +40,7 @@ public class GameMaster : MonoBehaviour {
 		// fails when its position is read.
 		Levels = new GameObject[10];
 
-		for (int i = 0; i < 10; i++) {
+		for (int i = 0; i < Levels.Length; i++) {
 
 			Levels[i] = GameObject.Find("Level" + (i+1));
 
