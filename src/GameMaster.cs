@@ -306,18 +306,15 @@ public class GameMaster : MonoBehaviour {
 			MapCamera.gameObject.SetActive (false);
 			// Looked up by the exact name "Setting"; it must be active, since Find skips inactive
 			// objects.
-			GameObject Anim = GameObject.Find ("Setting");
-
-			Anim.GetComponent<Animator> ().Play ("settingpanel");
+			GameObject.Find ("Setting").GetComponent<Animator> ().Play ("settingpanel");
 		}
 	}
 	public void SettingBackClicked()
 	{
 		MapCamera.gameObject.SetActive (true);
-		GameObject Anim = GameObject.Find ("Setting");
 		
 		// The state name must match the Animator state exactly.
-		Anim.GetComponent<Animator> ().Play ("settingpnelback 1");
+		GameObject.Find ("Setting").GetComponent<Animator> ().Play ("settingpnelback 1");
 	}
 
 	/// <summary>
